@@ -40,13 +40,13 @@ namespace WpfApplication3 {
         }
 
         private void DeleteRowClicked(object sender, RoutedEventArgs e) {
-            dataTable.Rows[0].Delete();
+            if (dataTable.Rows.Count > 0) dataTable.Rows[0].Delete();
             dataTable.AcceptChanges();
 
             // Rows marked Deleted keep their place until AcceptChanges, so Rows[2] is the row that
             // followed Rows[1] before this call.
-            dataTable.Rows[1].Delete();
-            dataTable.Rows[2].Delete();
+            if (dataTable.Rows.Count > 1) dataTable.Rows[1].Delete();
+            if (dataTable.Rows.Count > 2) dataTable.Rows[2].Delete();
             dataTable.AcceptChanges();
         }
     }
