@@ -26,7 +26,7 @@ namespace WpfApplication3 {
 
             // Row i holds sin(pi/(i+1)): i=0 gives about 0, i=1 gives 1, and later rows fall
             // toward 0.
-            for (int i = 0; i < 500; i++) dataTable.Rows.Add(new object[] { Math.Sin(3.1415926535897931 / (i + 1)) });
+            for (int i = 0; i < 500; i++) dataTable.Rows.Add(new object[] { Math.Sin(Math.PI / (i + 1)) });
 
             dataTable.EndInit();
 
